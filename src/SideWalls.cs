@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SideWalls : MonoBehaviour {
+
+	void OnTriggerEnter2D(Collider2D hitInfo) {
+		if(hitInfo.name == "Ball" || hitInfo.name == "Ball2"){
+			// The wall's own object name decides who scores.
+			GameManager.Score(transform.name);
+			hitInfo.gameObject.SendMessage("RestartGame", 1.0f, SendMessageOptions.RequireReceiver);
+			hitInfo.gameObject.SendMessage("ResetPaddle", 1.0f, SendMessageOptions.RequireReceiver);
+		}
+	}
+}
