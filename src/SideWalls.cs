@@ -7,7 +7,8 @@ public class SideWalls : MonoBehaviour {
 			// The wall's own object name decides who scores.
 			GameManager.Score(transform.name);
 			hitInfo.gameObject.SendMessage("RestartGame", 1.0f, SendMessageOptions.RequireReceiver);
-			hitInfo.gameObject.SendMessage("ResetPaddle", 1.0f, SendMessageOptions.RequireReceiver);
+			GameObject.FindGameObjectWithTag("Player1").SendMessage("ResetPaddle", 1.0f, SendMessageOptions.RequireReceiver);
+			GameObject.FindGameObjectWithTag("Player2").SendMessage("ResetPaddle", 1.0f, SendMessageOptions.RequireReceiver);
 		}
 	}
 }

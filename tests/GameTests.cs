@@ -64,7 +64,8 @@ public class GameTests {
 	[InlineData("Normal", "Ball")]
 	[InlineData("MultiBall", "Ball2")]
 	public void GoalScoresForTheOtherPlayerAndRestartsTheBall(string mode, string ball) {
-		Assert.Contains("| 1 0 |", Play("click " + mode, "run 2.1", "hit RightWall " + ball, "run 0.02"));
+		Play("click " + mode, "run 2.1", "hold W UpArrow", "run 0.5", "hold");
+		Assert.Contains("| 1 0 | Player1 (-4.00, 0.00) v(0.00, 0.00) | Player2 (4.00, 0.00)", Play("hit RightWall " + ball, "run 0.02"));
 		Assert.Equal(0, Body(ball).velocity.x);
 		Assert.Equal(0, Body(ball).transform.position.x);
 		Play("run 1");
