@@ -31,7 +31,7 @@ public class QuickBall : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter2D(Collision2D coll){
-		if (coll.collider.CompareTag("Player"))
+		if (coll.collider.CompareTag("Player1") || coll.collider.CompareTag("Player2"))
 		{
 			Vector2 vel;
 			vel.x = rb2d.velocity.x;

@@ -48,6 +48,7 @@ public class GameTests {
 
 	[Theory]
 	[InlineData("MultiBall", "Ball2")]
+	[InlineData("Quick", "LeftWall")]
 	public void PaddleBendsTheBounceAndOtherThingsDoNot(string mode, string other) {
 		Play("click " + mode, "hold UpArrow", "run 0.02");
 		var ball = Body("Ball");
