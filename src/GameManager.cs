@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour {
 			PlayerScore2 = 0;
 			
 			ball1.SendMessage("RestartGame", 0.5f, SendMessageOptions.RequireReceiver);
-			ball2.SendMessage("RestartGame", 0.5f, SendMessageOptions.RequireReceiver);
+			ball2?.SendMessage("RestartGame", 0.5f, SendMessageOptions.RequireReceiver);
             ResetPaddles();
 		}
 		
@@ -63,14 +63,14 @@ public class GameManager : MonoBehaviour {
 		if (PlayerScore1 == 10){
 			GUI.Label(new Rect(Screen.width / 2 - 200, 420, 2000, 1000), "WIN");
 			ball1.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
-			ball2.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
+			ball2?.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
             ResetPaddles();
 
 		}else
 			if (PlayerScore2 == 10){
 			GUI.Label(new Rect(Screen.width / 2 + 90, 420, 2000, 1000), "WIN");
 			ball1.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
-			ball2.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
+			ball2?.SendMessage("ResetBall", null, SendMessageOptions.RequireReceiver);
             ResetPaddles();
 			}
 	}	

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -72,6 +73,21 @@ public class GameTests {
 		Play("run 1");
 		Assert.Equal(40, Math.Abs(Body(ball).velocity.x));
 		Assert.Contains("| 1 1 |", Play("hit LeftWall " + ball, "run 0.02"));
+	}
+
+	[Theory]
+	[InlineData("Normal", "Ball")]
+	[InlineData("MultiBall", "Ball Ball2")]
+	public void RestartZeroesTheScoresAndAWinAtTenHoldsTheBalls(string mode, string balls) {
+		Play("click " + mode, "run 2.1", "hit RightWall Ball", "hold W", "run 1.1", "hold", "click RESTART");
+		Assert.Contains("| 0 0 | Player1 (-4.00, 0.00)", Play("run 0.02"));
+		var bodies = balls.Split(' ').Select(Body);
+		Assert.All(bodies, b => Assert.Equal(0, b.velocity.x));
+		Play("run 1");
+		Assert.All(bodies, b => Assert.Equal(40, Math.Abs(b.velocity.x)));
+		GameManager.PlayerScore1 = 9;
+		Assert.Contains("| 10 0 WIN |", Play("hit RightWall Ball", "run 3"));
+		Assert.All(bodies, b => Assert.Equal(default, b.velocity));
 	}
 
 	[Fact]
